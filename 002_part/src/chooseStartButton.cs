@@ -1,0 +1,111 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class chooseStartButton : MonoBehaviour
+{
+	public Sprite[] sprites;
+
+	public GameObject soundCrn;
+
+	public Transform rotatorObj;
+
+	public GameObject[] nextObjects;
+
+	public GameObject[] nextObjectsOff;
+
+	public GameObject player1;
+
+	public GameObject player2;
+
+	public Transform spawner1;
+
+	public Transform spawner2;
+
+	public GameObject platformPrefab;
+
+	public GameObject scoreText;
+
+	public GameObject tapForJump;
+
+	public int counter;
+
+	public GameObject adMob;
+
+	/// <summary>
+	/// Press shows sprites[1]; TapUp only acts while that sprite is still shown, so dragging off
+	/// cancels the start.
+	/// </summary>
+	public virtual void TapDown()
+	{
+		((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[1];
+		if (soundCorner.enableSound)
+		{
+			GetComponent<AudioSource>().Play();
+		}
+	}
+
+	public virtual void OnMouseExit()
+	{
+		if (((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite == sprites[1])
+		{
+			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[0];
+		}
+	}
+
+	public virtual void Update()
+	{
+	}
+
+	/// <summary>
+	/// Starts a run: swaps screens, resets the rotator, applies the chosen characters, spawns the
+	/// first platform and turns scoring on.
+	/// </summary>
+	public virtual void TapUp()
+	{
+		if (((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite == sprites[1])
+		{
+			GameObject[] array = nextObjects;
+			for (int i = 0; i < array.Length; i++)
+			{
+				if (array[i])
+				{
+					array[i].SetActive(true);
+				}
+			}
+			GameObject[] array2 = nextObjectsOff;
+			for (int i = 0; i < array2.Length; i++)
+			{
+				if (array2[i])
+				{
+					array2[i].SetActive(false);
+				}
+			}
+			((Animation)tapForJump.GetComponent<Animation>()).Rewind();
+			((rotator)rotatorObj.GetComponent<rotator>()).destinationRot = 0;
+			// Only the z component is zeroed, leaving w as is; the rotator's target is set to 0
+			// above.
+			Quaternion rotation = rotatorObj.rotation;
+			rotation.z = 0;
+			rotatorObj.rotation = rotation;
+			((SpriteRenderer)soundCrn.GetComponent<SpriteRenderer>()).enabled = false;
+			((BoxCollider2D)soundCrn.GetComponent<BoxCollider2D>()).enabled = false;
+			((Animator)player1.GetComponent<Animator>()).SetInteger("characterID", characterSlot.row1active);
+			((Animator)player2.GetComponent<Animator>()).SetInteger("characterID", characterSlot.row2active);
+			player1.transform.position = spawner1.position;
+			player2.transform.position = spawner2.position;
+			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[0];
+			UnityEngine.Object.Instantiate(platformPrefab, Vector3.zero, Quaternion.identity);
+			((score)scoreText.GetComponent<score>()).doScript = true;
+			// Cleared so a record in this run triggers the celebration again.
+			score.madeRecord = false;
+			// Hides this button's parent screen last, after all references through it are used.
+			transform.parent.gameObject.SetActive(false);
+			adMob.SendMessage("ShowBanner");
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

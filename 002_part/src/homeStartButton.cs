@@ -1,0 +1,57 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class homeStartButton : MonoBehaviour
+{
+	public Sprite[] sprites;
+
+	public GameObject soundCrn;
+
+	public GameObject[] nextObjects;
+
+	/// <summary>
+	/// Press shows sprites[1]; TapUp only proceeds while it is still shown.
+	/// </summary>
+	public virtual void TapDown()
+	{
+		((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[1];
+		if (soundCorner.enableSound)
+		{
+			GetComponent<AudioSource>().Play();
+		}
+	}
+
+	public virtual void OnMouseExit()
+	{
+		if (((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite == sprites[1])
+		{
+			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[0];
+		}
+	}
+
+	/// <summary>
+	/// Opens the next screens and re-enables the sound corner before hiding its own parent screen.
+	/// </summary>
+	public virtual void TapUp()
+	{
+		if (((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite == sprites[1])
+		{
+			GameObject[] array = nextObjects;
+			for (int i = 0; i < array.Length; i++)
+			{
+				if (array[i])
+				{
+					array[i].SetActive(true);
+				}
+			}
+			((SpriteRenderer)soundCrn.GetComponent<SpriteRenderer>()).enabled = true;
+			((BoxCollider2D)soundCrn.GetComponent<BoxCollider2D>()).enabled = true;
+			transform.parent.gameObject.SetActive(false);
+		}
+	}
+
+	public virtual void Main()
+	{
+	}
+}

@@ -1,0 +1,71 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class tryAgain : MonoBehaviour
+{
+	public Sprite[] sprites;
+
+	public GameObject soundCorner;
+
+	public Transform rotatorObj;
+
+	public GameObject[] nextObjects;
+
+	public GameObject[] nextObjectsOff;
+
+	public GameObject player1;
+
+	public GameObject player2;
+
+	public Transform spawner1;
+
+	public Transform spawner2;
+
+	public GameObject platformPrefab;
+
+	public GameObject scoreText;
+
+	/// <summary>
+	/// Same reset as the start button, but the game stays frozen at time scale 0 until a tapForJump
+	/// screen enabled via nextObjects resumes it.
+	/// </summary>
+	public virtual void OnMouseUp()
+	{
+		GameObject[] array = nextObjects;
+		for (int i = 0; i < array.Length; i++)
+		{
+			if (array[i])
+			{
+				array[i].SetActive(true);
+			}
+		}
+		GameObject[] array2 = nextObjectsOff;
+		for (int i = 0; i < array2.Length; i++)
+		{
+			if (array2[i])
+			{
+				array2[i].SetActive(false);
+			}
+		}
+		// Full identity rotation here, unlike the start button, which zeroes only z.
+		rotatorObj.rotation = Quaternion.identity;
+		((rotator)rotatorObj.GetComponent<rotator>()).destinationRot = 0;
+		((SpriteRenderer)soundCorner.GetComponent<SpriteRenderer>()).enabled = false;
+		((BoxCollider2D)soundCorner.GetComponent<BoxCollider2D>()).enabled = false;
+		((Animator)player1.GetComponent<Animator>()).SetInteger("characterID", characterSlot.row1active);
+		((Animator)player2.GetComponent<Animator>()).SetInteger("characterID", characterSlot.row2active);
+		player1.transform.position = spawner1.position;
+		player2.transform.position = spawner2.position;
+		Time.timeScale = 0f;
+		// Parent hidden before the platform spawns; remaining steps use fields, not the parent.
+		transform.parent.gameObject.SetActive(false);
+		UnityEngine.Object.Instantiate(platformPrefab, Vector3.zero, Quaternion.identity);
+		((score)scoreText.GetComponent<score>()).doScript = true;
+		score.madeRecord = false;
+	}
+
+	public virtual void Main()
+	{
+	}
+}
