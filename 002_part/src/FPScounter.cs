@@ -36,7 +36,7 @@ public class FPScounter : MonoBehaviour
         timeleft -= Time.deltaTime;
         // Adds timeScale/deltaTime per frame. At timeScale 1 and 60 fps that adds 60; at timeScale
         // 0 it adds 0.
-        accum += Time.timeScale / Time.deltaTime;
+        accum += Time.deltaTime > 0 ? Time.timeScale / Time.deltaTime : 0;
         ++frames;
 
         // Interval ended - update GUI text and start new interval
