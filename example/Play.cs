@@ -88,7 +88,7 @@ public class Play
 
 	void Touches(TouchPhase phase)
 	{
-		for (int i = 0; i < fingers.Count; i++) Host.touches.Add(new Touch { fingerId = i, phase = phase, position = fingers[i] });
+		for (int i = 0; i < fingers.Count; i++) Host.touches.Add(new Touch { phase = phase, position = fingers[i] });
 		Host.Frame(FrameLength);
 	}
 

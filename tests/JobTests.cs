@@ -96,6 +96,8 @@ public class JobTests
 		Launch(prefs);
 		Go("tap start", "wait 0.1");
 		Assert.Equal(("slot_down", "slot_down", "slot_up"), (SpriteOf("p1fox"), SpriteOf("p2dog"), SpriteOf("p1cat")));
+		Go("tap go");
+		Assert.Equal((2, 1), (Of<Animator>("player1").GetInteger("characterID"), Of<Animator>("player2").GetInteger("characterID")));
 	}
 
 	[Fact]
@@ -208,6 +210,8 @@ public class JobTests
 		Go("wait 2.5");
 		var rotation = Camera.main.transform.rotation;
 		Assert.Equal(angle, 2 * System.Math.Atan2(rotation.z, rotation.w) * 180 / System.Math.PI, 0);
+		Go("wait 0.6");
+		Assert.NotEqual(angle, Of<rotator>("MainCamera").destinationRot);
 	}
 
 	[Fact]
