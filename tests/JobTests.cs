@@ -296,9 +296,11 @@ public class JobTests
 	}
 
 	[Fact]
-	public void TwoFingersInOneFramePressTwoObjects()
+	public void EachFingerPressesOnlyTheObjectItIsOver()
 	{
 		Launch();
+		Go("tap 640 600");
+		Assert.True(Get("home").activeSelf && SpriteOf("start") == "start_up");
 		Go("tap start", "tap p1fox p2dog");
 		Assert.Equal(("slot_down", "slot_down"), (SpriteOf("p1fox"), SpriteOf("p2dog")));
 	}

@@ -32,6 +32,12 @@ public class AManager : MonoBehaviour {
 		}
 	}
 
+	void OnDestroy() {
+		GoogleMobileAd.controller.removeEventListener(
+			"on_interstitial_ad_loaded", OnInterstisialsLoaded
+			);
+	}
+
 	private static Dictionary<string, GoogleMobileAdBanner> _registerdBanners = null;
 
 	public static Dictionary<string, GoogleMobileAdBanner> registerdBanners

@@ -34,9 +34,8 @@ public class NewTouchManager : MonoBehaviour {
 		Vector3 pos1= cam.ScreenToWorldPoint (pos);
 		print (pos1);
 		Vector2 touchPos = new Vector2 (pos1.x, pos1.y);
-		// A press inside a collider hits it, and a press over empty space hits the first masked
-		// collider below it.
-		RaycastHit2D hit = Physics2D.Raycast (touchPos, -Vector3.up,Mathf.Infinity,mask);
+		// A press hits only the masked collider it lies inside; empty space hits nothing.
+		RaycastHit2D hit = Physics2D.Raycast (touchPos, Vector2.zero,Mathf.Infinity,mask);
 
 		if (hit.collider) {
 			print(hit.transform.gameObject.name);
@@ -49,7 +48,7 @@ public class NewTouchManager : MonoBehaviour {
 		
 		Vector3 pos1= cam.ScreenToWorldPoint (pos);
 		Vector2 touchPos = new Vector2 (pos1.x, pos1.y);
-		RaycastHit2D hit = Physics2D.Raycast (touchPos, -Vector3.up,Mathf.Infinity,mask );
+		RaycastHit2D hit = Physics2D.Raycast (touchPos, Vector2.zero,Mathf.Infinity,mask );
 
 		if (hit.collider) {
 			print(hit.transform.gameObject.name);

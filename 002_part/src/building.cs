@@ -42,6 +42,8 @@ public class building : MonoBehaviour
 	public virtual void Update(){
 		if(transform.position.x<cameraObj.position.x-camHalfWidth){
 				GameObject newObj;
+			// Set before cloning: the clone's Awake picks its sprite during Instantiate.
+			fixedSprite=10;
 			// lastObj is static and shared by every building, so only the first recycle falls back
 			// to the scene object named BuildingLast.
 			if(lastObj==null){

@@ -83,11 +83,8 @@ public class chooseStartButton : MonoBehaviour
 			}
 			((Animation)tapForJump.GetComponent<Animation>()).Rewind();
 			((rotator)rotatorObj.GetComponent<rotator>()).destinationRot = 0;
-			// Only the z component is zeroed, leaving w as is; the rotator's target is set to 0
-			// above.
-			Quaternion rotation = rotatorObj.rotation;
-			rotation.z = 0;
-			rotatorObj.rotation = rotation;
+			// The rotation itself is reset to match the rotator's target of 0 set above.
+			rotatorObj.rotation = Quaternion.identity;
 			((SpriteRenderer)soundCrn.GetComponent<SpriteRenderer>()).enabled = false;
 			((BoxCollider2D)soundCrn.GetComponent<BoxCollider2D>()).enabled = false;
 			((Animator)player1.GetComponent<Animator>()).SetInteger("characterID", characterSlot.row1active);

@@ -48,7 +48,7 @@ public class tryAgain : MonoBehaviour
 				array2[i].SetActive(false);
 			}
 		}
-		// Full identity rotation here, unlike the start button, which zeroes only z.
+		// Full identity rotation here, as the start button sets too.
 		rotatorObj.rotation = Quaternion.identity;
 		((rotator)rotatorObj.GetComponent<rotator>()).destinationRot = 0;
 		((SpriteRenderer)soundCorner.GetComponent<SpriteRenderer>()).enabled = false;

@@ -38,6 +38,7 @@ public class AdController
 {
 	readonly List<(string name, Action handler)> listeners = new List<(string, Action)>();
 	public void addEventListener(string eventName, Action handler) => listeners.Add((eventName, handler));
+	public void removeEventListener(string eventName, Action handler) => listeners.Remove((eventName, handler));
 	internal void Dispatch(string eventName) => listeners.FindAll(l => l.name == eventName).ForEach(l => l.handler());
 }
 

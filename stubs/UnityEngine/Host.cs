@@ -43,7 +43,7 @@ namespace UnityEngine
 		/// <summary>Every object goes and the registered builder builds the level again.</summary>
 		public static void Load(string level)
 		{
-			foreach (var g in objects) g.destroyed = true;
+			foreach (var g in objects.ToList()) Gone(g);
 			objects.Clear(); destroys.Clear(); starting.Clear(); routines.Clear();
 			pressed = null;
 			Application.loadedLevelName = level;
@@ -71,7 +71,7 @@ namespace UnityEngine
 			{
 				var all = g.Subtree().ToList();
 				foreach (var d in all.Where(d => d.activeInHierarchy).ToList()) Deactivate(d);
-				foreach (var d in all) { d.destroyed = true; objects.Remove(d); }
+				foreach (var d in all) { Gone(d); objects.Remove(d); }
 				g.transform.parent = null;
 			}
 			destroys.Clear();
@@ -117,6 +117,13 @@ namespace UnityEngine
 			if (!b.awoken) { b.awoken = true; Call(b, "Awake"); }
 			if (b.enabled) Call(b, "OnEnable");
 			if (!b.started && !starting.Contains(b)) starting.Add(b);
+		}
+
+		/// <summary>OnDestroy for the scripts that woke, then the object is gone.</summary>
+		static void Gone(GameObject g)
+		{
+			foreach (var b in g.components.OfType<MonoBehaviour>().Where(b => b.awoken).ToList()) Call(b, "OnDestroy");
+			g.destroyed = true;
 		}
 
 		internal static void Deactivate(GameObject g)
