@@ -39,21 +39,21 @@ public class characterSlot : MonoBehaviour
 				playerChild = target.gameObject;
 			}
 		}
-		((Animator)playerChild.GetComponent<Animator>()).speed = 0f;
+		playerChild.GetComponent<Animator>().speed = 0f;
 		playerChildPos = playerChild.transform.position;
 		// An unsaved pick reads as 0, so the slot with ID 0 starts selected in each row.
 		if (!row && PlayerPrefs.GetInt("row1active") == ID)
 		{
-			((Animator)playerChild.GetComponent<Animator>()).speed = 1f;
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[1];
+			playerChild.GetComponent<Animator>().speed = 1f;
+			GetComponent<SpriteRenderer>().sprite = sprites[1];
 			// The selected character is raised 0.1 units above its stored rest position;
 			// deselecting puts it back at playerChildPos.
 			playerChild.transform.position = playerChildPos + new Vector3(0f, 0.1f);
 		}
 		else if (row && PlayerPrefs.GetInt("row2active") == ID)
 		{
-			((Animator)playerChild.GetComponent<Animator>()).speed = 1f;
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[1];
+			playerChild.GetComponent<Animator>().speed = 1f;
+			GetComponent<SpriteRenderer>().sprite = sprites[1];
 			playerChild.transform.position = playerChildPos + new Vector3(0f, 0.1f);
 		}
 		// Read after the highlight so the statics match the saved picks even if no slot in a row
@@ -79,15 +79,15 @@ public class characterSlot : MonoBehaviour
 			{
 				// Destroyed entries are skipped; note the unselected sprite is this slot's
 				// sprites[0], not the other slot's.
-				if (characterSlots[i] && !((characterSlot)characterSlots[i].GetComponent<characterSlot>()).row)
+				if (characterSlots[i] && !characterSlots[i].GetComponent<characterSlot>().row)
 				{
-					((SpriteRenderer)characterSlots[i].GetComponent<SpriteRenderer>()).sprite = sprites[0];
-					((Animator)((characterSlot)characterSlots[i].GetComponent<characterSlot>()).playerChild.GetComponent<Animator>()).speed = 0f;
-					((characterSlot)characterSlots[i].GetComponent<characterSlot>()).playerChild.transform.position = ((characterSlot)characterSlots[i].GetComponent<characterSlot>()).playerChildPos;
+					characterSlots[i].GetComponent<SpriteRenderer>().sprite = sprites[0];
+					characterSlots[i].GetComponent<characterSlot>().playerChild.GetComponent<Animator>().speed = 0f;
+					characterSlots[i].GetComponent<characterSlot>().playerChild.transform.position = characterSlots[i].GetComponent<characterSlot>().playerChildPos;
 				}
 			}
-			((Animator)playerChild.GetComponent<Animator>()).speed = 1f;
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[1];
+			playerChild.GetComponent<Animator>().speed = 1f;
+			GetComponent<SpriteRenderer>().sprite = sprites[1];
 			playerChild.transform.position = playerChildPos + new Vector3(0f, 0.1f);
 		}
 		else
@@ -96,15 +96,15 @@ public class characterSlot : MonoBehaviour
 			PlayerPrefs.SetInt("row2active", ID);
 			for (int i = 0; i < characterSlots.Length; i++)
 			{
-				if (characterSlots[i] && ((characterSlot)characterSlots[i].GetComponent<characterSlot>()).row)
+				if (characterSlots[i] && characterSlots[i].GetComponent<characterSlot>().row)
 				{
-					((SpriteRenderer)characterSlots[i].GetComponent<SpriteRenderer>()).sprite = sprites[0];
-					((Animator)((characterSlot)characterSlots[i].GetComponent<characterSlot>()).playerChild.GetComponent<Animator>()).speed = 0f;
-					((characterSlot)characterSlots[i].GetComponent<characterSlot>()).playerChild.transform.position = ((characterSlot)characterSlots[i].GetComponent<characterSlot>()).playerChildPos;
+					characterSlots[i].GetComponent<SpriteRenderer>().sprite = sprites[0];
+					characterSlots[i].GetComponent<characterSlot>().playerChild.GetComponent<Animator>().speed = 0f;
+					characterSlots[i].GetComponent<characterSlot>().playerChild.transform.position = characterSlots[i].GetComponent<characterSlot>().playerChildPos;
 				}
 			}
-			((Animator)playerChild.GetComponent<Animator>()).speed = 1f;
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[1];
+			playerChild.GetComponent<Animator>().speed = 1f;
+			GetComponent<SpriteRenderer>().sprite = sprites[1];
 			playerChild.transform.position = playerChildPos + new Vector3(0f, 0.1f);
 		}
 	}

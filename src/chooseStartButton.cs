@@ -38,7 +38,7 @@ public class chooseStartButton : MonoBehaviour
 	/// </summary>
 	public virtual void TapDown()
 	{
-		((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[1];
+		GetComponent<SpriteRenderer>().sprite = sprites[1];
 		if (soundCorner.enableSound)
 		{
 			GetComponent<AudioSource>().Play();
@@ -47,9 +47,9 @@ public class chooseStartButton : MonoBehaviour
 
 	public virtual void OnMouseExit()
 	{
-		if (((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite == sprites[1])
+		if (GetComponent<SpriteRenderer>().sprite == sprites[1])
 		{
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[0];
+			GetComponent<SpriteRenderer>().sprite = sprites[0];
 		}
 	}
 
@@ -63,7 +63,7 @@ public class chooseStartButton : MonoBehaviour
 	/// </summary>
 	public virtual void TapUp()
 	{
-		if (((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite == sprites[1])
+		if (GetComponent<SpriteRenderer>().sprite == sprites[1])
 		{
 			GameObject[] array = nextObjects;
 			for (int i = 0; i < array.Length; i++)
@@ -81,19 +81,19 @@ public class chooseStartButton : MonoBehaviour
 					array2[i].SetActive(false);
 				}
 			}
-			((Animation)tapForJump.GetComponent<Animation>()).Rewind();
-			((rotator)rotatorObj.GetComponent<rotator>()).destinationRot = 0;
+			tapForJump.GetComponent<Animation>().Rewind();
+			rotatorObj.GetComponent<rotator>().destinationRot = 0;
 			// The rotation itself is reset to match the rotator's target of 0 set above.
 			rotatorObj.rotation = Quaternion.identity;
-			((SpriteRenderer)soundCrn.GetComponent<SpriteRenderer>()).enabled = false;
-			((BoxCollider2D)soundCrn.GetComponent<BoxCollider2D>()).enabled = false;
-			((Animator)player1.GetComponent<Animator>()).SetInteger("characterID", characterSlot.row1active);
-			((Animator)player2.GetComponent<Animator>()).SetInteger("characterID", characterSlot.row2active);
+			soundCrn.GetComponent<SpriteRenderer>().enabled = false;
+			soundCrn.GetComponent<BoxCollider2D>().enabled = false;
+			player1.GetComponent<Animator>().SetInteger("characterID", characterSlot.row1active);
+			player2.GetComponent<Animator>().SetInteger("characterID", characterSlot.row2active);
 			player1.transform.position = spawner1.position;
 			player2.transform.position = spawner2.position;
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[0];
+			GetComponent<SpriteRenderer>().sprite = sprites[0];
 			UnityEngine.Object.Instantiate(platformPrefab, Vector3.zero, Quaternion.identity);
-			((score)scoreText.GetComponent<score>()).doScript = true;
+			scoreText.GetComponent<score>().doScript = true;
 			// Cleared so a record in this run triggers the celebration again.
 			score.madeRecord = false;
 			// Hides this button's parent screen last, after all references through it are used.

@@ -13,12 +13,12 @@ public class homeSoundButton : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("enableSound") == 0)
 		{
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[0];
+			GetComponent<SpriteRenderer>().sprite = sprites[0];
 			soundCorner.volume = 1;
 		}
 		else
 		{
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[1];
+			GetComponent<SpriteRenderer>().sprite = sprites[1];
 			soundCorner.volume = 0;
 		}
 	}
@@ -31,13 +31,13 @@ public class homeSoundButton : MonoBehaviour
 		soundCorner.enableSound = !soundCorner.enableSound;
 		if (soundCorner.enableSound)
 		{
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[0];
+			GetComponent<SpriteRenderer>().sprite = sprites[0];
 			soundCorner.volume = 1;
 			PlayerPrefs.SetInt("enableSound", 0);
 		}
 		else
 		{
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[1];
+			GetComponent<SpriteRenderer>().sprite = sprites[1];
 			soundCorner.volume = 0;
 			PlayerPrefs.SetInt("enableSound", 1);
 		}

@@ -15,7 +15,7 @@ public class homeStartButton : MonoBehaviour
 	/// </summary>
 	public virtual void TapDown()
 	{
-		((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[1];
+		GetComponent<SpriteRenderer>().sprite = sprites[1];
 		if (soundCorner.enableSound)
 		{
 			GetComponent<AudioSource>().Play();
@@ -24,9 +24,9 @@ public class homeStartButton : MonoBehaviour
 
 	public virtual void OnMouseExit()
 	{
-		if (((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite == sprites[1])
+		if (GetComponent<SpriteRenderer>().sprite == sprites[1])
 		{
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[0];
+			GetComponent<SpriteRenderer>().sprite = sprites[0];
 		}
 	}
 
@@ -35,7 +35,7 @@ public class homeStartButton : MonoBehaviour
 	/// </summary>
 	public virtual void TapUp()
 	{
-		if (((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite == sprites[1])
+		if (GetComponent<SpriteRenderer>().sprite == sprites[1])
 		{
 			GameObject[] array = nextObjects;
 			for (int i = 0; i < array.Length; i++)
@@ -45,8 +45,8 @@ public class homeStartButton : MonoBehaviour
 					array[i].SetActive(true);
 				}
 			}
-			((SpriteRenderer)soundCrn.GetComponent<SpriteRenderer>()).enabled = true;
-			((BoxCollider2D)soundCrn.GetComponent<BoxCollider2D>()).enabled = true;
+			soundCrn.GetComponent<SpriteRenderer>().enabled = true;
+			soundCrn.GetComponent<BoxCollider2D>().enabled = true;
 			transform.parent.gameObject.SetActive(false);
 		}
 	}

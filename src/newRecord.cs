@@ -20,8 +20,8 @@ public class newRecord : MonoBehaviour
 
 	public virtual void Start()
 	{
-		audiocomp = (AudioSource)GetComponent<AudioSource>();
-		anim = (Animator)GetComponent<Animator>();
+		audiocomp = GetComponent<AudioSource>();
+		anim = GetComponent<Animator>();
 		anim.speed = 0f;
 	}
 

@@ -11,7 +11,7 @@ public class outlineText : MonoBehaviour
 	/// </summary>
 	public virtual void Awake()
 	{
-		parentText = (GUIText)transform.parent.gameObject.GetComponent<GUIText>();
+		parentText = transform.parent.gameObject.GetComponent<GUIText>();
 	}
 
 	public virtual void Update()

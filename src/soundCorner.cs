@@ -18,12 +18,12 @@ public class soundCorner : MonoBehaviour
 		enableSound = PlayerPrefs.GetInt("enableSound") == 0;
 		if (enableSound)
 		{
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[0];
+			GetComponent<SpriteRenderer>().sprite = sprites[0];
 			volume = 1;
 		}
 		else
 		{
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[1];
+			GetComponent<SpriteRenderer>().sprite = sprites[1];
 			volume = 0;
 		}
 	}
@@ -36,19 +36,19 @@ public class soundCorner : MonoBehaviour
 	{
 		float orthographicSize = transform.parent.GetComponent<Camera>().orthographicSize;
 		float num = transform.parent.GetComponent<Camera>().aspect * orthographicSize;
-		float num2 = ((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite.bounds.size.x;
+		float num2 = GetComponent<SpriteRenderer>().sprite.bounds.size.x;
 		Vector3 vector = new Vector3(0f - num, orthographicSize, 0f) + transform.parent.position;
 		// Pushed 1 unit along z from the camera so it stays in front of it.
 		vector += new Vector3(0f, 0f, 1f);
 		transform.position = vector;
 		if (enableSound)
 		{
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[0];
+			GetComponent<SpriteRenderer>().sprite = sprites[0];
 			volume = 1;
 		}
 		else
 		{
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[1];
+			GetComponent<SpriteRenderer>().sprite = sprites[1];
 			volume = 0;
 		}
 	}
@@ -58,13 +58,13 @@ public class soundCorner : MonoBehaviour
 		enableSound = !enableSound;
 		if (enableSound)
 		{
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[0];
+			GetComponent<SpriteRenderer>().sprite = sprites[0];
 			volume = 1;
 			PlayerPrefs.SetInt("enableSound", 0);
 		}
 		else
 		{
-			((SpriteRenderer)GetComponent<SpriteRenderer>()).sprite = sprites[1];
+			GetComponent<SpriteRenderer>().sprite = sprites[1];
 			volume = 0;
 			PlayerPrefs.SetInt("enableSound", 1);
 		}

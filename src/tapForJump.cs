@@ -36,8 +36,8 @@ public class tapForJump : MonoBehaviour
 		{
 			array[i].SetActive(true);
 		}
-		((SpriteRenderer)soundCorner.GetComponent<SpriteRenderer>()).enabled = true;
-		((BoxCollider2D)soundCorner.GetComponent<BoxCollider2D>()).enabled = true;
+		soundCorner.GetComponent<SpriteRenderer>().enabled = true;
+		soundCorner.GetComponent<BoxCollider2D>().enabled = true;
 		// Restarts the score count from now and allows a fresh record celebration.
 		score.UpdateTime();
 		score.madeRecord = false;

@@ -50,18 +50,18 @@ public class tryAgain : MonoBehaviour
 		}
 		// Full identity rotation here, as the start button sets too.
 		rotatorObj.rotation = Quaternion.identity;
-		((rotator)rotatorObj.GetComponent<rotator>()).destinationRot = 0;
-		((SpriteRenderer)soundCorner.GetComponent<SpriteRenderer>()).enabled = false;
-		((BoxCollider2D)soundCorner.GetComponent<BoxCollider2D>()).enabled = false;
-		((Animator)player1.GetComponent<Animator>()).SetInteger("characterID", characterSlot.row1active);
-		((Animator)player2.GetComponent<Animator>()).SetInteger("characterID", characterSlot.row2active);
+		rotatorObj.GetComponent<rotator>().destinationRot = 0;
+		soundCorner.GetComponent<SpriteRenderer>().enabled = false;
+		soundCorner.GetComponent<BoxCollider2D>().enabled = false;
+		player1.GetComponent<Animator>().SetInteger("characterID", characterSlot.row1active);
+		player2.GetComponent<Animator>().SetInteger("characterID", characterSlot.row2active);
 		player1.transform.position = spawner1.position;
 		player2.transform.position = spawner2.position;
 		Time.timeScale = 0f;
 		// Parent hidden before the platform spawns; remaining steps use fields, not the parent.
 		transform.parent.gameObject.SetActive(false);
 		UnityEngine.Object.Instantiate(platformPrefab, Vector3.zero, Quaternion.identity);
-		((score)scoreText.GetComponent<score>()).doScript = true;
+		scoreText.GetComponent<score>().doScript = true;
 		score.madeRecord = false;
 	}
 
