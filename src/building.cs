@@ -28,9 +28,8 @@ public class building : MonoBehaviour
 	// Only random-sprite buildings are nudged, by rand itself, so the shift is between 0.7 and 1
 	// unit.
 	if(rand>0.7f && fixedSprite==10){
-		var newX = transform.position.x+rand;
 				var tempPosition = transform.position;
-		tempPosition.x=newX;
+		tempPosition.x+=rand;
 		transform.position=tempPosition;
 		}
 }

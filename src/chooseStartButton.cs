@@ -65,20 +65,18 @@ public class chooseStartButton : MonoBehaviour
 	{
 		if (GetComponent<SpriteRenderer>().sprite == sprites[1])
 		{
-			GameObject[] array = nextObjects;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < nextObjects.Length; i++)
 			{
-				if (array[i])
+				if (nextObjects[i])
 				{
-					array[i].SetActive(true);
+					nextObjects[i].SetActive(true);
 				}
 			}
-			GameObject[] array2 = nextObjectsOff;
-			for (int i = 0; i < array2.Length; i++)
+			for (int i = 0; i < nextObjectsOff.Length; i++)
 			{
-				if (array2[i])
+				if (nextObjectsOff[i])
 				{
-					array2[i].SetActive(false);
+					nextObjectsOff[i].SetActive(false);
 				}
 			}
 			tapForJump.GetComponent<Animation>().Rewind();

@@ -21,38 +21,32 @@ public class cup : MonoBehaviour
 		if (score.madeRecord && texts != null)
 		{
 			GetComponent<Renderer>().enabled = true;
-			float num = -0.81f;
 			Vector3 position = texts.position;
-			position.y = num;
+			position.y = -0.81f;
 			texts.position = position;
 			particles.SetActive(true);
 		}
 		else if (texts != null)
 		{
 			GetComponent<Renderer>().enabled = false;
-			float num = -1.05f;
 			Vector3 position = texts.position;
-			position.y = num;
+			position.y = -1.05f;
 			texts.position = position;
 			particles.SetActive(false);
-			bestScore[] array = personalBests;
-			float num2 = default(float);
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < personalBests.Length; i++)
 			{
 				// Same scaling as score: defaultSize + 7 times screen height over defaultWidth,
 				// e.g. (30+7)*1080/640 ≈ 62.
-				array[i].gameObject.GetComponent<GUIText>().fontSize = Mathf.RoundToInt((array[i].defaultSize + 7) * Screen.height / (array[i].defaultWidth * 1f));
-				array[i].gameObject.GetComponent<GUIText>().color = new Color(0.8f, 0.3f, 0.1f, 1f);
-				num2 = array[i].transform.position.y - 0.05f;
-				Vector3 position3 = array[i].transform.position;
-				position3.y = num2;
-				array[i].transform.position = position3;
+				personalBests[i].gameObject.GetComponent<GUIText>().fontSize = Mathf.RoundToInt((personalBests[i].defaultSize + 7) * Screen.height / (personalBests[i].defaultWidth * 1f));
+				personalBests[i].gameObject.GetComponent<GUIText>().color = new Color(0.8f, 0.3f, 0.1f, 1f);
+				Vector3 bestPosition = personalBests[i].transform.position;
+				bestPosition.y -= 0.05f;
+				personalBests[i].transform.position = bestPosition;
 			}
 			// The second best-score text moves a further 0.045 below the shared 0.05 shift.
-			float num4 = personalBests[1].transform.position.y - 0.045f;
-			Vector3 position4 = personalBests[1].transform.position;
-			position4.y = num4;
-			personalBests[1].transform.position = position4;
+			Vector3 secondPosition = personalBests[1].transform.position;
+			secondPosition.y -= 0.045f;
+			personalBests[1].transform.position = secondPosition;
 		}
 	}
 
@@ -64,26 +58,20 @@ public class cup : MonoBehaviour
 	{
 		if (texts != null)
 		{
-			float num = -0.81f;
 			Vector3 position = texts.position;
-			position.y = num;
+			position.y = -0.81f;
 			texts.position = position;
-			bestScore[] array = personalBests;
-			float num3 = default(float);
-			float num4 = default(float);
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < personalBests.Length; i++)
 			{
-				array[i].gameObject.GetComponent<GUIText>().fontSize = Mathf.RoundToInt(array[i].defaultSize * Screen.height / (array[i].defaultWidth * 1f));
-				array[i].gameObject.GetComponent<GUIText>().color = Color.black;
+				personalBests[i].gameObject.GetComponent<GUIText>().fontSize = Mathf.RoundToInt(personalBests[i].defaultSize * Screen.height / (personalBests[i].defaultWidth * 1f));
+				personalBests[i].gameObject.GetComponent<GUIText>().color = Color.black;
 			}
-			num3 = 1.5821f;
-			Vector3 localPosition3 = personalBests[0].transform.localPosition;
-			localPosition3.y = num3;
-			personalBests[0].transform.localPosition = localPosition3;
-			num4 = 1.5283f;
-			Vector3 localPosition4 = personalBests[1].transform.localPosition;
-			localPosition4.y = num4;
-			personalBests[1].transform.localPosition = localPosition4;
+			Vector3 firstLocalPosition = personalBests[0].transform.localPosition;
+			firstLocalPosition.y = 1.5821f;
+			personalBests[0].transform.localPosition = firstLocalPosition;
+			Vector3 secondLocalPosition = personalBests[1].transform.localPosition;
+			secondLocalPosition.y = 1.5283f;
+			personalBests[1].transform.localPosition = secondLocalPosition;
 		}
 	}
 

@@ -37,12 +37,11 @@ public class homeStartButton : MonoBehaviour
 	{
 		if (GetComponent<SpriteRenderer>().sprite == sprites[1])
 		{
-			GameObject[] array = nextObjects;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < nextObjects.Length; i++)
 			{
-				if (array[i])
+				if (nextObjects[i])
 				{
-					array[i].SetActive(true);
+					nextObjects[i].SetActive(true);
 				}
 			}
 			soundCrn.GetComponent<SpriteRenderer>().enabled = true;

@@ -29,10 +29,9 @@ public class score : MonoBehaviour
 		timeOffset = 0f;
 		GetComponent<GUIText>().fontSize = Mathf.RoundToInt(defaultSize * Screen.height / (defaultWidth * 1f));
 		bestScore = PlayerPrefs.GetInt("bestScore");
-		GUIText[] array = outlineTexts;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < outlineTexts.Length; i++)
 		{
-			array[i].fontSize = Mathf.RoundToInt(defaultSize * Screen.height / (defaultWidth * 1f));
+			outlineTexts[i].fontSize = Mathf.RoundToInt(defaultSize * Screen.height / (defaultWidth * 1f));
 		}
 	}
 
@@ -46,10 +45,9 @@ public class score : MonoBehaviour
 			// Three points per second since UpdateTime; a zero offset counts from level load.
 			points = (int)((Time.timeSinceLevelLoad - timeOffset) * 3f);
 			GetComponent<GUIText>().text = string.Empty + points.ToString("00000");
-			GUIText[] array = outlineTexts;
-			for (int i = 0; i < array.Length; i++)
+			for (int i = 0; i < outlineTexts.Length; i++)
 			{
-				array[i].text = GetComponent<GUIText>().text;
+				outlineTexts[i].text = GetComponent<GUIText>().text;
 			}
 			if (points > bestScore)
 			{

@@ -31,10 +31,9 @@ public class tapForJump : MonoBehaviour
 		// Waits the default clip's length, which matches fadeOut only if that is the default clip.
 		yield return new WaitForSeconds(GetComponent<Animation>().clip.length);
 		canJump = true;
-		GameObject[] array = nextObjects;
-		for (int i = 0; i < array.Length; i++)
+		for (int i = 0; i < nextObjects.Length; i++)
 		{
-			array[i].SetActive(true);
+			nextObjects[i].SetActive(true);
 		}
 		soundCorner.GetComponent<SpriteRenderer>().enabled = true;
 		soundCorner.GetComponent<BoxCollider2D>().enabled = true;
