@@ -34,13 +34,12 @@ public class soundCorner : MonoBehaviour
 	/// </summary>
 	public virtual void Update()
 	{
-		float orthographicSize = transform.parent.GetComponent<Camera>().orthographicSize;
-		float num = transform.parent.GetComponent<Camera>().aspect * orthographicSize;
-		float num2 = GetComponent<SpriteRenderer>().sprite.bounds.size.x;
-		Vector3 vector = new Vector3(0f - num, orthographicSize, 0f) + transform.parent.position;
+		float camHalfHeight = transform.parent.GetComponent<Camera>().orthographicSize;
+		float camHalfWidth = transform.parent.GetComponent<Camera>().aspect * camHalfHeight;
+		Vector3 corner = new Vector3(-camHalfWidth, camHalfHeight, 0f) + transform.parent.position;
 		// Pushed 1 unit along z from the camera so it stays in front of it.
-		vector += new Vector3(0f, 0f, 1f);
-		transform.position = vector;
+		corner += Vector3.forward;
+		transform.position = corner;
 		if (enableSound)
 		{
 			GetComponent<SpriteRenderer>().sprite = sprites[0];
