@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 public class AManager : MonoBehaviour {
-	bool set;
+	bool interstitialLoaded;
 	GoogleMobileAdBanner banner;
 
 	private int counter = 0;
@@ -56,7 +56,7 @@ public class AManager : MonoBehaviour {
 	// Update is called once per frame
 	public void Update () {
 		// Until an interstitial has loaded, a new load is requested every frame.
-		if (!set) {
+		if (!interstitialLoaded) {
 			GoogleMobileAd.LoadInterstitialAd();
 		}
 
@@ -68,7 +68,7 @@ public class AManager : MonoBehaviour {
 	}
 
 	void OnInterstisialsLoaded(){
-		set = true;
+		interstitialLoaded = true;
 	}
 	
 	public void ShowBanner(){
@@ -83,10 +83,10 @@ public class AManager : MonoBehaviour {
 		counter++;
 		// Counter keeps growing while no interstitial is ready, so the advert shows on the first
 		// call after one loads.
-		if(counter>2 && set){
+		if(counter>2 && interstitialLoaded){
 			counter=0;
 			GoogleMobileAd.ShowInterstitialAd();
-			set=false;
+			interstitialLoaded=false;
 		}
 	}
 	

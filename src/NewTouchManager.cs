@@ -31,9 +31,9 @@ public class NewTouchManager : MonoBehaviour {
 	}
 	void checkTouchDown(Vector3 pos)
 	{
-		Vector3 pos1= cam.ScreenToWorldPoint (pos);
-		print (pos1);
-		Vector2 touchPos = new Vector2 (pos1.x, pos1.y);
+		Vector3 worldPos= cam.ScreenToWorldPoint (pos);
+		print (worldPos);
+		Vector2 touchPos = new Vector2 (worldPos.x, worldPos.y);
 		// A press hits only the masked collider it lies inside; empty space hits nothing.
 		RaycastHit2D hit = Physics2D.Raycast (touchPos, Vector2.zero,Mathf.Infinity,mask);
 
@@ -46,8 +46,8 @@ public class NewTouchManager : MonoBehaviour {
 	void checkTouchUp(Vector3 pos)
 	{
 		
-		Vector3 pos1= cam.ScreenToWorldPoint (pos);
-		Vector2 touchPos = new Vector2 (pos1.x, pos1.y);
+		Vector3 worldPos= cam.ScreenToWorldPoint (pos);
+		Vector2 touchPos = new Vector2 (worldPos.x, worldPos.y);
 		RaycastHit2D hit = Physics2D.Raycast (touchPos, Vector2.zero,Mathf.Infinity,mask );
 
 		if (hit.collider) {

@@ -28,11 +28,11 @@ public class characterChooseButton : MonoBehaviour
     {
         if (((SpriteRenderer) GetComponent(typeof(SpriteRenderer))).sprite == sprites[1])
         {
-			foreach (GameObject ua in nextObjects){
-            	ua.SetActive(true);
+			foreach (GameObject nextObject in nextObjects){
+            	nextObject.SetActive(true);
 			}
-			foreach (GameObject ub in nextObjectsOff){
-            	ub.SetActive(false);
+			foreach (GameObject nextObjectOff in nextObjectsOff){
+            	nextObjectOff.SetActive(false);
 			}
             ((SpriteRenderer) GetComponent(typeof(SpriteRenderer))).sprite = sprites[0];
             Time.timeScale = 1;

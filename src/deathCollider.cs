@@ -23,11 +23,11 @@ public class deathCollider : MonoBehaviour
         // Only the object tagged Player ends the run.
         if (other.gameObject.tag == "Player")
         {
-			foreach (GameObject ua in nextObjects){
-            	ua.SetActive(true);
+			foreach (GameObject nextObject in nextObjects){
+            	nextObject.SetActive(true);
 			}
-			foreach (GameObject ub in nextObjectsOff){
-            	ub.SetActive(false);
+			foreach (GameObject nextObjectOff in nextObjectsOff){
+            	nextObjectOff.SetActive(false);
 			}
             // SendMessage throws if no receiver on adMob has a Counter method.
             adMob.SendMessage("Counter");
