@@ -53,7 +53,6 @@ public class building : MonoBehaviour
 					newObj  = (GameObject)Instantiate(this.gameObject, new Vector3(lastObj.position.x, transform.position.y, transform.position.z), transform.rotation);
 				}
 			lastObj = newObj.transform;
-			((building)newObj.GetComponent(typeof(building))).fixedSprite=10;
 			float xToSet=newObj.transform.position.x + ((SpriteRenderer)newObj.GetComponent(typeof(SpriteRenderer))).sprite.bounds.size.x;
 				var tempPosition = newObj.transform.position;
 					tempPosition.x=xToSet;
